@@ -7,7 +7,7 @@ public class CollectKeys : MonoBehaviour {
 
 	public Text message;
 
-	IEnumerator OnTriggerEnter(Collider other)
+	void OnTriggerEnter(Collider other)
 	{
 		// Found by name on every trigger, so the scene needs an object called
 		// ThirdPersonController with a ThirdPersonUserControl.
@@ -20,6 +20,13 @@ public class CollectKeys : MonoBehaviour {
 			DisplayText();
 		}
 
+		// The keys' own object may now be inactive, which would stop a coroutine of theirs, so
+		// the hero's control runs the wait.
+		go.GetComponent<ThirdPersonUserControl>().StartCoroutine(Release(go));
+	}
+
+	IEnumerator Release(GameObject go)
+	{
 		yield return new WaitForSeconds(0.1f);
 		go.GetComponent<ThirdPersonUserControl>().enabled = false;
 		yield return new WaitForSeconds(5);

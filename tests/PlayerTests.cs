@@ -66,6 +66,23 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
+    public void KeysFoundHoldTheHeroAboutFiveSecondsThenLetHimGo()
+    {
+        player.name = "ThirdPersonController";
+        CollectKeys keys = Trigger("Keys", new Vector3(0, 1, 2)).AddComponent<CollectKeys>();
+        keys.message = Program.UI<Text>("Message");
+        Engine.Hold(KeyCode.W);
+        Engine.Run(0.3f);
+        Assert.Equal("You found some keys!", keys.message.text);
+        Assert.False(keys.gameObject.activeSelf);
+        float held = player.transform.position.z;
+        Engine.Run(4.8f);
+        Assert.Equal(held, player.transform.position.z);
+        Engine.Run(0.6f);
+        Assert.True(player.transform.position.z > held + 1);
+    }
+
+    [Fact]
     public void HealthRespawnAndGold()
     {
         for (int i = 0; i < 4; i++)
