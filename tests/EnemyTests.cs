@@ -165,6 +165,8 @@ public class EnemyTests : GameTest
         Assert.Equal(20, t.player.transform.position.x);
         Hit(big, 2);
         Assert.True(Alive("Big"));
+        Hit(big, 1);
+        Assert.False(Alive("Big"));
     }
 
     [Fact]
