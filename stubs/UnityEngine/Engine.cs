@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public static string SceneName { get; private set; } = "";
         public static bool QuitRequested { get; internal set; }
-        public static int Frame { get; private set; }
+        private static int frame;
         public static IReadOnlyList<GameObject> Objects => objects;
 
         public static void Reset()
@@ -41,7 +41,7 @@ namespace UnityEngine
             nextScene = null;
             SceneName = "";
             QuitRequested = false;
-            Frame = 0;
+            frame = 0;
             Time.now = 0;
             Time.timeScale = 1;
             Input.held.Clear();
@@ -72,7 +72,7 @@ namespace UnityEngine
 
         public static void Step(float deltaTime = 0.02f)
         {
-            Frame++;
+            frame++;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.now += Time.deltaTime;
             foreach (MonoBehaviour script in Scripts())
@@ -87,7 +87,7 @@ namespace UnityEngine
                 if (script.started && Runs(script))
                     Send(script, "Update");
             foreach (Routine routine in routines.ToArray())
-                if (routines.Contains(routine) && Frame > routine.frame && Time.now >= routine.until - 1e-6)
+                if (routines.Contains(routine) && frame > routine.frame && Time.now >= routine.until - 1e-6)
                     Advance(routine);
             foreach (MonoBehaviour script in Scripts())
                 if (Runs(script))
@@ -166,7 +166,7 @@ namespace UnityEngine
             {
                 if (routine.body.MoveNext())
                 {
-                    routine.frame = Frame;
+                    routine.frame = frame;
                     routine.until = Time.now + ((routine.body.Current as WaitForSeconds)?.seconds ?? 0);
                     return;
                 }
@@ -194,7 +194,6 @@ namespace UnityEngine
         internal static double now;
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time => (float)now;
         public static float fixedTime => (float)now;
     }
 

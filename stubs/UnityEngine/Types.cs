@@ -63,18 +63,16 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
-
         /// <summary>The first enabled camera tagged "MainCamera".</summary>
         public static Camera main => Engine.objects.Where(o => o.activeInHierarchy && o.CompareTag("MainCamera"))
             .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
-        /// <summary>A plain perspective projection with a square view.</summary>
+        /// <summary>A plain perspective projection with a square view of 60 degrees.</summary>
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 d = position - transform.position, f = transform.forward, r = transform.right;
             Vector3 u = new Vector3(f.y * r.z - f.z * r.y, f.z * r.x - f.x * r.z, f.x * r.y - f.y * r.x);
-            float depth = Vector3.Dot(d, f), half = 2 * depth * MathF.Tan(fieldOfView * MathF.PI / 360);
+            float depth = Vector3.Dot(d, f), half = 2 * depth * MathF.Tan(MathF.PI / 6);
             return new Vector3(0.5f + Vector3.Dot(d, r) / half, 0.5f + Vector3.Dot(d, u) / half, depth);
         }
     }
