@@ -106,13 +106,14 @@ namespace UnityEngine
             {
                 Component clone = (Component)component.Clone();
                 clone.gameObject = copy;
-                if (clone is MonoBehaviour script)
-                    script.awoken = script.started = false;
                 if (clone is UI.Button button)
                     button.onClick = new UI.Button.ButtonClickedEvent();
                 copy.components.Add(clone);
-                if (clone is MonoBehaviour copied)
-                    Engine.Awake(copied);
+                if (clone is MonoBehaviour script)
+                {
+                    script.awoken = script.started = false;
+                    Engine.Awake(script);
+                }
             }
             foreach (Transform child in original.transform.children)
                 Copy(child.gameObject).transform.SetParent(copy.transform, false);
