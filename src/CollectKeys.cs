@@ -9,20 +9,20 @@ public class CollectKeys : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		// Found by name on every trigger, so the scene needs an object called
-		// ThirdPersonController with a ThirdPersonUserControl.
-		GameObject go = GameObject.Find("ThirdPersonController");
-		go.GetComponent<ThirdPersonUserControl>().canMove = false;
-
 		if (other.gameObject.CompareTag("Player"))
 		{
+			// Found by name, so the scene needs an object called
+			// ThirdPersonController with a ThirdPersonUserControl.
+			GameObject go = GameObject.Find("ThirdPersonController");
+			go.GetComponent<ThirdPersonUserControl>().canMove = false;
+
 			gameObject.SetActive(false);
 			DisplayText();
-		}
 
-		// The keys' own object may now be inactive, which would stop a coroutine of theirs, so
-		// the hero's control runs the wait.
-		go.GetComponent<ThirdPersonUserControl>().StartCoroutine(Release(go));
+			// The keys' own object is now inactive, which would stop a coroutine of theirs, so
+			// the hero's control runs the wait.
+			go.GetComponent<ThirdPersonUserControl>().StartCoroutine(Release(go));
+		}
 	}
 
 	IEnumerator Release(GameObject go)

@@ -71,6 +71,7 @@ public class PlayerTests : GameTest
         player.name = "ThirdPersonController";
         CollectKeys keys = Trigger("Keys", new Vector3(0, 1, 2)).AddComponent<CollectKeys>();
         keys.message = Program.UI<Text>("Message");
+        Trigger("Spider", keys.transform.position, "Spider");
         Engine.Hold(KeyCode.W);
         Engine.Run(0.3f);
         Assert.Equal("You found some keys!", keys.message.text);
