@@ -174,8 +174,13 @@ public class EnemyTests : GameTest
     {
         Tower t = new Tower();
         BossController boss = t.Boss(new Vector3(0, 1, 12));
+        // Made after the boss, so his Start runs after the boss's, which sends him to target1.
+        VillainCharacterControlFinal prisoner = boss.prisoner = Program.Make("Prisoner", new Vector3(5, 1, 6), typeof(VillainCharacterControlFinal)).GetComponent<VillainCharacterControlFinal>();
+        prisoner.target1 = t.villain.target1;
+        prisoner.target2 = t.villain.target2;
         ParticleSystem fire = boss.GetComponent<ParticleSystem>();
         Engine.Run(2.5f);
+        Assert.True(Vector3.Distance(prisoner.transform.position, prisoner.target1.position) < 0.2f);
         Assert.Equal("Feel the wrath of my fire!", t.message.text);
         Vector3 standing = boss.transform.position;
         Assert.InRange(standing.z, 2, 4);
@@ -196,6 +201,6 @@ public class EnemyTests : GameTest
         Assert.False(Alive("Boss"));
         Assert.True(t.door.GetComponent<Animator>().GetBool("open"));
         Engine.Run(3);
-        Assert.True(Vector3.Distance(t.villain.transform.position, t.villain.target2.position) < 0.2f);
+        Assert.True(Vector3.Distance(prisoner.transform.position, prisoner.target2.position) < 0.2f);
     }
 }

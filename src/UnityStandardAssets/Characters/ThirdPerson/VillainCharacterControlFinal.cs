@@ -16,17 +16,15 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         public Transform target6;
         public Transform target7;
         public Transform target8;
-        private int count;
+        // -1 matches no branch, so the prisoner waits in place until the boss or the ending sends
+        // a waypoint index. Set here, not in Start, so an index sent before his Start runs stays.
+        private int count = -1;
 
         private void Start()
         {
             // get the components on the object we need ( should not be null due to require component so no need to check )
             agent = GetComponentInChildren<UnityEngine.AI.NavMeshAgent>();
             character = GetComponent<ThirdPersonCharacter>();
-
-            // -1 matches no branch, so the prisoner waits in place until the ending sends a
-            // waypoint index.
-            count = -1;
 
             // The agent only plans the path; ThirdPersonCharacter.Move does the turning and
             // animation.
