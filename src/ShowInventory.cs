@@ -58,6 +58,8 @@ public class ShowInventory : MonoBehaviour
 		if (temp != inventoryCount || tpuc.inventoryHasChanged == true) {
 			
 			//change sprite of buttons to reflect inventory items
+			foreach (Transform oldButton in ParentPanel)
+				Destroy(oldButton.gameObject);
 			ParentPanel.DetachChildren();
 			
 			//get the number of items and make same number of buttons

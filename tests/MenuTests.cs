@@ -141,6 +141,9 @@ public class MenuTests : GameTest
 
         buttons[2].GetComponent<Button>().onClick.Invoke();
         Assert.Equal("Page 2", GameObject.Find("Message").GetComponent<Text>().text);
+        GameObject.Find("Player").GetComponent<ThirdPersonUserControl>().inventoryHasChanged = true;
+        Engine.Step();
+        Assert.Equal(5, Engine.Objects.Count(o => o.name == "Item Button(Clone)"));
         Click("Back");
         Assert.True(Shown("Pause Menu"));
     }

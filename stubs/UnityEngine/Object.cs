@@ -147,7 +147,7 @@ namespace UnityEngine
     }
 
     /// <summary>Children follow their parent's position; rotation and scale are not passed down.</summary>
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform m_Parent;
@@ -198,6 +198,8 @@ namespace UnityEngine
             if (worldPositionStays)
                 position = world;
         }
+
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void DetachChildren()
         {
