@@ -17,12 +17,13 @@ public class Trigger : MonoBehaviour
 	private bool triggered;
 
 	/// <summary>
-	/// A trigger message declared as a coroutine runs the whole cutscene over time. The triggered
-	/// flag is set only at the end, so entering again during the scene can start a second copy.
+	/// A trigger message declared as a coroutine runs the whole cutscene over time.
 	/// </summary>
 	IEnumerator OnTriggerEnter(Collider other)
 	{
 		if (triggered == false && other.gameObject.CompareTag ("Player")) {
+			// Set before the first yield, so entering again during the scene starts no second copy.
+			triggered = true;
 			bgMusic.Stop ();
 			bossMusic.Play ();
 			GameObject go = other.gameObject;
@@ -85,8 +86,6 @@ public class Trigger : MonoBehaviour
 			villain.gameObject.SetActive (false);
 
 			spider.SetActive (true);
-
-			triggered = true;
 		}
 			
 	}

@@ -16,9 +16,9 @@ public class Trigger2 : MonoBehaviour
 
 	IEnumerator OnTriggerEnter(Collider other)
 	{
-		// The flag guards against repeats only after the whole scene finishes, so the player
-		// entering again mid-scene can start a second run.
 		if (triggered == false && other.gameObject.CompareTag ("Player")) {
+			// Set before the first yield, so entering again during the scene starts no second copy.
+			triggered = true;
 			player.GetComponent<ThirdPersonUserControl> ().canMove = false;
 			yield return new WaitForSeconds (0.1f);
 			player.GetComponent<ThirdPersonUserControl> ().enabled = false;
@@ -69,8 +69,6 @@ public class Trigger2 : MonoBehaviour
 			foreach (GameObject g in spiders) {
 				g.SetActive (true);
 			}
-
-			triggered = true;
 		}
 
 	}

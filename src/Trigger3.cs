@@ -19,6 +19,8 @@ public class Trigger3 : MonoBehaviour
 		// This is the same cutscene pattern: lock input, switch to camera2, type three lines, then
 		// restore control and spawn the spiders.
 		if (triggered == false && other.gameObject.CompareTag ("Player")) {
+			// Set before the first yield, so entering again during the scene starts no second copy.
+			triggered = true;
 			player.GetComponent<ThirdPersonUserControl> ().canMove = false;
 			yield return new WaitForSeconds (0.1f);
 			player.GetComponent<ThirdPersonUserControl> ().enabled = false;
@@ -68,9 +70,6 @@ public class Trigger3 : MonoBehaviour
 			foreach (GameObject g in spiders) {
 				g.SetActive (true);
 			}
-
-			// Set last, so the scene cannot replay once it has fully played.
-			triggered = true;
 		}
 
 	}

@@ -16,9 +16,9 @@ public class Trigger4 : MonoBehaviour
 
 	IEnumerator OnTriggerEnter(Collider other)
 	{
-		// The guard is checked on entry, but triggered is only set at the very end of this
-		// sequence.
 		if (triggered == false && other.gameObject.CompareTag ("Player")) {
+			// Set before the first yield, so entering again during the scene starts no second copy.
+			triggered = true;
 			player.GetComponent<ThirdPersonUserControl> ().canMove = false;
 			yield return new WaitForSeconds (0.1f);
 			player.GetComponent<ThirdPersonUserControl> ().enabled = false;
@@ -66,12 +66,10 @@ public class Trigger4 : MonoBehaviour
 			villain.gameObject.SetActive (false);
 
 			// Each spiders entry must be assigned, because a null entry would stop the loop before
-			// triggered is set.
+			// the later spiders appear.
 			foreach (GameObject g in spiders) {
 				g.SetActive (true);
 			}
-
-			triggered = true;
 		}
 	}
 }
