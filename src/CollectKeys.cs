@@ -31,8 +31,7 @@ public class CollectKeys : MonoBehaviour {
 		go.GetComponent<ThirdPersonUserControl>().enabled = false;
 		yield return new WaitForSeconds(5);
 		go.GetComponent<ThirdPersonUserControl>().enabled = true;
-		go.GetComponent<ThirdPersonUserControl>()
-		            .canMove = true;
+		go.GetComponent<ThirdPersonUserControl>().canMove = true;
 	}
 
 	void DisplayText()

@@ -25,7 +25,7 @@ public class ShowInventory : MonoBehaviour
 		int k = 0;
 		foreach (Item item in tpuc.myItems) {
 		
-			GameObject newButton = Instantiate (prefabButton) as GameObject;
+			GameObject newButton = Instantiate (prefabButton);
 			newButton.transform.SetParent (ParentPanel, false);
 			newButton.transform.localScale = new Vector3 (1f, 1f, 1f);
 			// Four buttons per row, 80 units apart and 64 units between rows. For example, item 5
@@ -70,7 +70,7 @@ public class ShowInventory : MonoBehaviour
 			int k = 0;
 			int l = 0;
 			foreach (Item item in tpuc.myItems) {
-				GameObject newButton = Instantiate (prefabButton) as GameObject;
+				GameObject newButton = Instantiate (prefabButton);
 				newButton.transform.SetParent (ParentPanel, false);
 				newButton.transform.localScale = new Vector3 (1f, 1f, 1f);
 				// These buttons start at x = 48, not -260, and load their sprite by the item's
