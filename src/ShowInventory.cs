@@ -21,8 +21,8 @@ public class ShowInventory : MonoBehaviour
 		int i=0;
 		// The count is stored so that Update can see when items are added or removed.
 		inventoryCount = tpuc.myItems.Count;
-		int j = 0;
-		int k = 0;
+		int row = 0;
+		int column = 0;
 		foreach (Item item in tpuc.myItems) {
 		
 			GameObject newButton = Instantiate (prefabButton);
@@ -30,7 +30,7 @@ public class ShowInventory : MonoBehaviour
 			newButton.transform.localScale = new Vector3 (1f, 1f, 1f);
 			// Four buttons per row, 80 units apart and 64 units between rows. For example, item 5
 			// sits at x = 80*1-260 = -180 and y = -48-64 = -112.
-			newButton.transform.localPosition = new Vector3 (80 * (i % 4) - 260, -48 - j * 64);
+			newButton.transform.localPosition = new Vector3 (80 * (i % 4) - 260, -48 - row * 64);
 			newButton.GetComponent<Image> ().overrideSprite = Resources.Load<Sprite> ("Sprites/Diary");
 
 			Button tempButton = newButton.GetComponent<Button> ();
@@ -40,10 +40,10 @@ public class ShowInventory : MonoBehaviour
 			tempButton.onClick.AddListener (() => ButtonClicked (tempInt));
 
 			i++;
-			k++;
-			if (k >= 4) {
-				k = 0;
-				j++;
+			column++;
+			if (column >= 4) {
+				column = 0;
+				row++;
 			}
 		}
 	}
@@ -52,10 +52,10 @@ public class ShowInventory : MonoBehaviour
 	{
 		ThirdPersonUserControl tpuc = player.GetComponent<ThirdPersonUserControl> ();
 
-		int temp = tpuc.myItems.Count;
+		int itemCount = tpuc.myItems.Count;
 		// The panel is rebuilt when the item count changes or when the player marks the inventory
 		// as changed.
-		if (temp != inventoryCount || tpuc.inventoryHasChanged == true) {
+		if (itemCount != inventoryCount || tpuc.inventoryHasChanged == true) {
 			
 			//change sprite of buttons to reflect inventory items
 			foreach (Transform oldButton in ParentPanel)
@@ -65,17 +65,16 @@ public class ShowInventory : MonoBehaviour
 			//get the number of items and make same number of buttons
 			int i = 0;
 			tpuc.inventoryHasChanged = false;
-			inventoryCount = temp;
-			int j = 0;
-			int k = 0;
-			int l = 0;
+			inventoryCount = itemCount;
+			int column = 0;
+			int row = 0;
 			foreach (Item item in tpuc.myItems) {
 				GameObject newButton = Instantiate (prefabButton);
 				newButton.transform.SetParent (ParentPanel, false);
 				newButton.transform.localScale = new Vector3 (1f, 1f, 1f);
 				// These buttons start at x = 48, not -260, and load their sprite by the item's
 				// type name.
-				newButton.transform.localPosition = new Vector3 (80 * (i % 4) + 48, -48 - l * 64);
+				newButton.transform.localPosition = new Vector3 (80 * (i % 4) + 48, -48 - row * 64);
 				newButton.GetComponent<Image> ().overrideSprite = Resources.Load<Sprite> ("Sprites/" + tpuc.myItems [i].myType);
 
 				Button tempButton = newButton.GetComponent<Button>();     
@@ -83,10 +82,10 @@ public class ShowInventory : MonoBehaviour
 				tempButton.onClick.AddListener(() => ButtonClicked(tempInt));
 
 				i++;
-				j++;
-				if (j >= 4) {
-					j = 0;
-					l++;
+				column++;
+				if (column >= 4) {
+					column = 0;
+					row++;
 				}
 			}
 		}
