@@ -16,7 +16,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         public Transform target6;
         public Transform target7;
         public Transform target8;
-        private int count;
+        private int targetIndex;
 
 
         private void Start()
@@ -27,7 +27,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
 
             // -1 matches no branch in Update, so the character stays idle until setTarget is
             // called.
-            count = -1;
+            targetIndex = -1;
 
             // The agent only plans the path; turning and animation come from
             // ThirdPersonCharacter.Move.
@@ -40,35 +40,35 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         {
             // The destination is set again every frame, so a moving target Transform is followed.
             // Indexes outside 0 to 7 keep the last destination.
-            if (count == 0)
+            if (targetIndex == 0)
             {
                 agent.SetDestination(target1.position);
             }
-            else if (count == 1)
+            else if (targetIndex == 1)
             {
                 agent.SetDestination(target2.position);
             }
-            else if (count == 2)
+            else if (targetIndex == 2)
             {
                 agent.SetDestination(target3.position);
             }
-            else if (count == 3)
+            else if (targetIndex == 3)
             {
                 agent.SetDestination(target4.position);
             }
-            else if (count == 4)
+            else if (targetIndex == 4)
             {
                 agent.SetDestination(target5.position);
             }
-            else if (count == 5)
+            else if (targetIndex == 5)
             {
                 agent.SetDestination(target6.position);
             }
-            else if (count == 6)
+            else if (targetIndex == 6)
             {
                 agent.SetDestination(target7.position);
             }
-            else if (count == 7)
+            else if (targetIndex == 7)
             {
                 agent.SetDestination(target8.position);
             }
@@ -86,7 +86,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         }
         public void setTarget(int target)
         {
-            count = target;
+            targetIndex = target;
         }
     }
 }

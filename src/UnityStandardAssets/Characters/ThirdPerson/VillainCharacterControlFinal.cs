@@ -18,7 +18,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         public Transform target8;
         // -1 matches no branch, so the prisoner waits in place until the boss or the ending sends
         // a waypoint index. Set here, not in Start, so an index sent before his Start runs stays.
-        private int count = -1;
+        private int targetIndex = -1;
 
         private void Start()
         {
@@ -37,35 +37,35 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         {
             // The destination is refreshed every frame; indexes outside 0 to 7 keep the previous
             // one.
-            if (count == 0)
+            if (targetIndex == 0)
             {
                 agent.SetDestination(target1.position);
             }
-            else if (count == 1)
+            else if (targetIndex == 1)
             {
                 agent.SetDestination(target2.position);
             }
-            else if (count == 2)
+            else if (targetIndex == 2)
             {
                 agent.SetDestination(target3.position);
             }
-            else if (count == 3)
+            else if (targetIndex == 3)
             {
                 agent.SetDestination(target4.position);
             }
-            else if (count == 4)
+            else if (targetIndex == 4)
             {
                 agent.SetDestination(target5.position);
             }
-            else if (count == 5)
+            else if (targetIndex == 5)
             {
                 agent.SetDestination(target6.position);
             }
-            else if (count == 6)
+            else if (targetIndex == 6)
             {
                 agent.SetDestination(target7.position);
             }
-            else if (count == 7)
+            else if (targetIndex == 7)
             {
                 agent.SetDestination(target8.position);
             }
@@ -83,7 +83,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         }
         public void setTarget(int target)
         {
-            count = target;
+            targetIndex = target;
         }
     }
 }
